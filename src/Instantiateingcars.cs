@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class Instantiateingcars : MonoBehaviour {
+
+	public GameObject[] Cars;
+
+	private int carNum;
+	public static int CarIndex;
+
+
+	public UIPanel ScrollviewPanel;
+
+	void Awake()
+	{
+		carNum = PlayerPrefs.GetInt ("Cars");
+		GameObject playerCar = Instantiate (Cars [carNum]) as GameObject;
+		PlayerPrefs.SetInt ("Cars", carNum);
+		}
+
+	void Start()
+	{
+		if(PlayerPrefs.GetFloat("Scrollview") != 0 && PlayerPrefs.GetFloat("Offset") != 0)
+		{
+			ScrollviewPanel.gameObject.transform.localPosition = new Vector3 (PlayerPrefs.GetFloat ("Scrollview"), ScrollviewPanel.gameObject.transform.localPosition.y, ScrollviewPanel.gameObject.transform.localPosition.z);
+			ScrollviewPanel.clipOffset = new Vector2 (PlayerPrefs.GetFloat ("Offset"),0);
+		}
+		if(PlayerPrefs.GetFloat("Scrollview") == 0 && PlayerPrefs.GetFloat("Offset") == 0)
+		{
+			ScrollviewPanel.gameObject.transform.localPosition = new Vector3 (335, ScrollviewPanel.gameObject.transform.localPosition.y, ScrollviewPanel.gameObject.transform.localPosition.z);
+			ScrollviewPanel.clipOffset = new Vector2 (-347,0);
+		}
+	}
+
+	public void CarInstaniate(int carNum)
+	{
+		GameObject DestroyCar = GameObject.FindGameObjectWithTag ("Player");
+		Destroy (DestroyCar);
+
+		GameObject playerCar = Instantiate (Cars [carNum]) as GameObject;
+
+		PlayerPrefs.SetInt ("Cars", carNum);
+		CarIndex = carNum;
+		PlayerPrefs.SetInt ("CarIndex",carNum);
+	}
+}
