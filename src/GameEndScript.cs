@@ -115,10 +115,10 @@ public class GameEndScript : Photon.MonoBehaviour {
                    
                 }
                 // Second and later crashes end the run and show the statistics; the banner is
-                // skipped once "remove_ads" is bought.
+                // skipped once "remove_ads" is bought, which its consume saves as "removeadds".
                 if (playerdie > 1)
                 {
-                    if (!SA_Singleton<AndroidInAppPurchaseManager>.Instance.Inventory.IsProductPurchased("remove_ads"))
+                    if (PlayerPrefs.GetInt("removeadds") != 1)
                     {
                         adds.ShowBanner();
                     }

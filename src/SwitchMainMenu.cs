@@ -11,6 +11,11 @@ public class SwitchMainMenu : MonoBehaviour
 	public  float count;
 	public float timer;
 	public GameObject camera;
+	void Start ()
+	{
+		// Billing is wired and the store loaded once, when the game boots.
+		Inapppurchases.init();
+	}
 	void Update () 
 	{
 		count = count + 1 * Time.deltaTime * 4;

@@ -67,6 +67,8 @@ public class UISettigs : MonoBehaviour
 		// Read back from PlayerPrefs, so on first launch this is the slider default written just
 		// above.
 		BgMusic.volume= PlayerPrefs.GetFloat("volume");
+        // The coin balance that buying a location reads from this label.
+        GameObject.Find("TotalCoinsLabel").GetComponent<UILabel>().text = PlayerPrefs.GetInt("coins").ToString();
 	}
 	
 	// Update is called once per frame

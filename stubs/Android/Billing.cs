@@ -56,7 +56,7 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
     public void Purchase(string SKU)
     {
         if (paid) Inventory.owned.Add(SKU);
-        Answer(paid ? "purchased" : "purchase unpaid", paid, SKU, () => ActionProductPurchased);
+        Answer(paid ? "purchased" : "unpaid purchase of", paid, SKU, () => ActionProductPurchased);
     }
 
     public void Consume(string SKU) => Answer("consumed", Inventory.owned.Remove(SKU), SKU, () => ActionProductConsumed);
@@ -68,7 +68,7 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
         var result = new BillingResult { isSuccess = success, purchase = new GooglePurchaseTemplate { SKU = SKU } };
         answers.Add(() =>
         {
-            Debug.Log("billing: " + what + " " + SKU + (success ? "" : " failed"));
+            Debug.Log("billing: " + what + (SKU == null ? "" : " " + SKU) + (success ? "" : " failed"));
             handlers()?.Invoke(result);
         });
     }
