@@ -60,7 +60,8 @@ static void ShowObject(string name)
         Console.WriteLine("no object named " + name);
         return;
     }
-    Console.WriteLine(name + ": " + (shown.activeInHierarchy ? "active" : "inactive") + ", tag " + shown.tag + ", position " + shown.transform.position);
+    Console.WriteLine(name + ": " + (shown.activeInHierarchy ? "active" : "inactive") + ", tag " + shown.tag + ", position " + shown.transform.position
+        + ", scale " + shown.transform.localScale + ", angles " + shown.transform.localEulerAngles);
     foreach (var component in shown.GetComponents<Component>().Skip(1))
     {
         string state = component switch
@@ -73,6 +74,7 @@ static void ShowObject(string name)
         {
             UILabel label => ", text \"" + label.text + "\"",
             UISlider slider => ", value " + slider.value.ToString(CultureInfo.InvariantCulture),
+            UIPanel panel => ", clip offset x " + panel.clipOffset.x.ToString(CultureInfo.InvariantCulture),
             AudioSource audio => ", volume " + audio.volume.ToString(CultureInfo.InvariantCulture) + (audio.mute ? ", muted" : "") + (audio.isPlaying ? ", playing" : ""),
             Animator animator => ", forward " + animator.GetBool("forward") + ", reverse " + animator.GetBool("reverse"),
             _ => "",
