@@ -33,7 +33,8 @@ static void Send(string name, string message, string arg)
         return;
     }
     object value = arg;
-    if (arg == null || bool.TryParse(arg, out var flag) && (value = flag) != null) { }
+    if (arg == null) { }
+    else if (bool.TryParse(arg, out var flag)) value = flag;
     else if (int.TryParse(arg, out var number)) value = number;
     else if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var real)) value = real;
     else if (Lookup(arg)?.GetComponent<Collider>() is { } collider) value = collider;
