@@ -113,10 +113,11 @@ public class ShopTests : Game
     {
         AndroidInAppPurchaseManager.paid = true;
         SA_Singleton<AndroidInAppPurchaseManager>.Instance.Purchase("10000_gold_coins");
+        SA_Singleton<AndroidInAppPurchaseManager>.Instance.Purchase("75000_gold_coins");
         Frame();
         Boot();
-        Assert.Equal(10000, PlayerPrefs.GetInt("coins"));
-        Assert.Equal("10000", Text("TotalCoinsLabel"));
+        Assert.Equal(85000, PlayerPrefs.GetInt("coins"));
+        Assert.Equal("85000", Text("TotalCoinsLabel"));
     }
 
     [Fact]

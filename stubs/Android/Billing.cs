@@ -77,6 +77,10 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
     {
         var now = answers;
         answers = new List<Action>();
-        foreach (var answer in now) answer();
+        foreach (var answer in now)
+        {
+            try { answer(); }
+            catch (Exception e) { Engine.Report(this, "Update", e); }
+        }
     }
 }

@@ -199,7 +199,7 @@ namespace UnityEngine
             catch (Exception e) { Report(script, method.Name, e); }
         }
 
-        static void Report(MonoBehaviour script, string method, Exception e)
+        internal static void Report(MonoBehaviour script, string method, Exception e)
         {
             if (e is TargetInvocationException { InnerException: { } inner }) e = inner;
             Debug.Log(e.GetType().Name + ": " + e.Message + " (" + script.GetType().Name + "." + method + " on " + script.name + ")");
