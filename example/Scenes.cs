@@ -10,7 +10,8 @@ public static class Scenes
     /// <summary>The fixed frame time that the game is stepped at.</summary>
     public const float Frame = 0.05f;
 
-    public static List<(string name, Action build)> Levels => new List<(string, Action)>
+    /// <summary>The levels by build index, built once.</summary>
+    public static readonly List<(string name, Action build)> Levels = new List<(string, Action)>
     {
         ("Splash", Splash), ("MainMenu", MainMenu),
         ("ScorchedSahara", Race), ("TropicalRainForest", Race), ("SunnyBeach", Race), ("FrostyHill", Race), ("SlimySewer", Race),
