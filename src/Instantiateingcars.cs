@@ -13,7 +13,7 @@ public class Instantiateingcars : MonoBehaviour {
 	void Awake()
 	{
 		carNum = PlayerPrefs.GetInt ("Cars");
-		GameObject playerCar = Instantiate (Cars [carNum]) as GameObject;
+		Instantiate (Cars [carNum]);
 		PlayerPrefs.SetInt ("Cars", carNum);
 		}
 
@@ -33,10 +33,9 @@ public class Instantiateingcars : MonoBehaviour {
 
 	public void CarInstaniate(int carNum)
 	{
-		GameObject DestroyCar = GameObject.FindGameObjectWithTag ("Player");
-		Destroy (DestroyCar);
+		Destroy (GameObject.FindGameObjectWithTag ("Player"));
 
-		GameObject playerCar = Instantiate (Cars [carNum]) as GameObject;
+		Instantiate (Cars [carNum]);
 
 		PlayerPrefs.SetInt ("Cars", carNum);
 		CarIndex = carNum;
