@@ -32,7 +32,6 @@ public class SwitchMainMenu : MonoBehaviour
 	{
 		// Loaded additively, so the menu scene is added alongside the current scene instead of
 		// replacing it.
-		AsyncOperation asynco = Application.LoadLevelAdditiveAsync("MainMenu");
-		yield return asynco;
+		yield return Application.LoadLevelAdditiveAsync("MainMenu");
 	}
 }
