@@ -19,7 +19,6 @@ public class VolumeSfx : MonoBehaviour
 		Slider.transform.localScale = new Vector3(music.value,1,1);
 		// Converts the 0 to 1 value as if radians to degrees, then scales by 1.75; a full slider
 		// turns the needle about 100 degrees clockwise.
-		float tmpUV = music.value * 57.29578f;
-		needle.transform.localEulerAngles = new Vector3 (0, 0,-tmpUV * 1.75f);
+		needle.transform.localEulerAngles = new Vector3 (0, 0,-music.value * Mathf.Rad2Deg * 1.75f);
 	}
 }

@@ -36,6 +36,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Rad2Deg = 57.29578f;
         /// <summary>Halves go to the even number, as the engine's does.</summary>
         public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
     }
