@@ -23,8 +23,7 @@ public class InstantiateOpponentCars : MonoBehaviour {
             opponentdist.SetActive(false);
             // The int overload excludes the upper bound, so the index is always valid; an empty
             // array would fail here.
-            int RandomCarChoose = Random.Range(0, OpponentCars.Length);
-            OpponentCars[RandomCarChoose].SetActive(true);
+            OpponentCars[Random.Range(0, OpponentCars.Length)].SetActive(true);
         }
         else
         {
