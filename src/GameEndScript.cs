@@ -17,7 +17,7 @@ public class GameEndScript : Photon.MonoBehaviour {
 	public float puffyposition = 0;
     private Vector3 intialposition;
 	private int backCount = 0;
-	private Accel accel1 = null;
+	private Accel accel = null;
     private PauseScript pause;
     private bool InAirvalue = false;
     /// <summary>
@@ -25,7 +25,7 @@ public class GameEndScript : Photon.MonoBehaviour {
     /// gameEnd and anubiSoundoff.
     /// </summary>
     public static int playerdie = 0;
-    private DistancebetweenPlayers tease;
+    private DistancebetweenPlayers playersDistance;
     private AndroidAdMobBannerInterstitial adds;
     private GameObject ResumeGamePanel;
 
@@ -42,11 +42,11 @@ public class GameEndScript : Photon.MonoBehaviour {
         adds = GameObject.FindGameObjectWithTag("Add").GetComponent<AndroidAdMobBannerInterstitial>();
         gameEnd = false;
         anubiSoundoff = false;
-		accel1 = GameObject.Find("accel").GetComponent<Accel>();
+		accel = GameObject.Find("accel").GetComponent<Accel>();
         pause = GameObject.Find("Pause").GetComponent<PauseScript>();
         mainCamera = GameObject.Find("Main Camera");
         end = GameObject.Find("StaticGameObject").GetComponent<InstantiateOpponentCars>();
-        tease = GameObject.Find("StaticGameObject").GetComponent<DistancebetweenPlayers>();
+        playersDistance = GameObject.Find("StaticGameObject").GetComponent<DistancebetweenPlayers>();
         playerdeathSound = GameObject.Find("Player Death").GetComponent<AudioSource>();
         uiobjects = GameObject.Find("UIObjects");
         fuel = GameObject.Find("FuelLow");
@@ -70,7 +70,7 @@ public class GameEndScript : Photon.MonoBehaviour {
     {
         // The offset is applied once when a back turn, level complete or airborne state begins;
         // backCount stops it from adding puffyposition every frame.
-        if (accel1.backtrun || pause.LevelComplete1 || InAirvalue)
+        if (accel.backtrun || pause.LevelComplete1 || InAirvalue)
         {
             backCount = backCount + 1;
             if (backCount == 1)
