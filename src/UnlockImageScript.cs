@@ -106,7 +106,7 @@ public class UnlockImageScript : MonoBehaviour {
     PlayerPrefs fifthCarUpgradecoins0;
     PlayerPrefs fifthCarUpgradecoins1;
     PlayerPrefs fifthCarUpgradecoins2;
-    PlayerPrefs sfifthCarUpgradecoins3;
+    PlayerPrefs fifthCarUpgradecoins3;
     PlayerPrefs fifthCarUpgradecoins4;
 
     PlayerPrefs sixthCarUpgradecoins0;
@@ -198,11 +198,11 @@ public class UnlockImageScript : MonoBehaviour {
 
         // Shows the Inspector default prices first; TextCalling later overwrites the five part
         // labels with saved values.
-        foreach (upgradingCoins item1 in carupgradecoins)
+        foreach (upgradingCoins carCoins in carupgradecoins)
         {
             for (int i = 0; i < 5; i++)
             {
-                item1.VechilePropertylabel[i].text = item1.VechilePropertyCoins[i].ToString();
+                carCoins.VechilePropertylabel[i].text = carCoins.VechilePropertyCoins[i].ToString();
             }
 
         }
